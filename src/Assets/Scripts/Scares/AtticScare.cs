@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class AtticScare : Scare {
+
+	public GameObject closedAttic;
+	public GameObject openAttic;
+	public AudioSource crashingAudio;
+	public bool atticOpened;
+
+	public override void OnTriggerEnter(Collider other)
+	{
+		if(!atticOpened)
+		{
+			atticOpened = true;
+			closedAttic.SetActive(false);
+			openAttic.SetActive(true);
+			crashingAudio.Play();
+		}
+	}
+}
