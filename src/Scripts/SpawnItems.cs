@@ -22,6 +22,7 @@ public class SpawnItems : MonoBehaviour {
 			randomIndex = Random.Range(0, spawners.Length);
 		}
 
-		spawnTransform = spawners[areaIndex].transform;
+		spawnTransform = spawners[randomIndex].transform;
+		potato.transform.position = spawnTransform.position;
 	}
 }
