@@ -48,7 +48,7 @@ public class JobTests {
 		Engine.Run(1, "Vertical");
 		Assert.InRange(player.position.z, 1.9f, 2.1f);
 		Engine.Run(0, "Crouch");
-		Engine.Run(1, "Vertical", "left shift");
+		Engine.Run(1, "Vertical");
 		Assert.InRange(player.position.z, 2.9f, 3.1f);
 		Assert.Equal(0.4f, camera.localPosition.y, 3);
 		Assert.Equal(0.25f, arm.localPosition.y, 3);

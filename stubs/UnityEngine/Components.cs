@@ -59,14 +59,13 @@ namespace UnityEngine {
 		}
 	}
 
-	// No gravity and no collisions: a body that is not kinematic moves by the forces added to it.
+	// No gravity and no collisions: a body of unit mass that is not kinematic moves by the forces added to it.
 	public class Rigidbody : Component {
 		public bool isKinematic;
-		public float mass = 1f;
 		internal Vector3 velocity;
 
 		public void AddForce(Vector3 force) {
-			velocity += force * (Engine.step / mass);
+			velocity += force * Engine.step;
 		}
 	}
 
