@@ -18,9 +18,7 @@ namespace UnityEngine {
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
 		// Equal within Unity's tolerance: the difference's squared length under 1e-10.
 		public static bool operator ==(Vector3 a, Vector3 b) { return Dot(a - b, a - b) < 9.99999944E-11f; }
@@ -161,17 +159,14 @@ namespace UnityEngine {
 		public Collider collider;
 	}
 
+	// Nothing is drawn: a colour is only passed on.
 	public struct Color {
-		public float r, g, b, a;
-
-		public static Color red { get { return new Color { r = 1, a = 1 }; } }
+		public static Color red { get { return new Color(); } }
 	}
 
+	// Nothing is drawn: an area is only passed on.
 	public struct Rect {
-		public float x, y, width, height;
-
 		public Rect(float x, float y, float width, float height) {
-			this.x = x; this.y = y; this.width = width; this.height = height;
 		}
 	}
 }
