@@ -135,9 +135,12 @@ public class JobTests {
 		Engine.Run(12);
 		Assert.True(Vector3.Distance(sliding.transform.position, new Vector3(10, 1, 4)) < 0.01f);
 		Assert.Equal(2, Game.Count("sound DoorSlide"));
+		Collider hingedCollider = hinged.GetComponent<Collider>();
 		Game.Click(hinged);
+		Assert.True(hingedCollider.isTrigger);
 		Engine.Run(8);
 		Assert.True(hinge.localRotation == Quaternion.Euler(0, 90, 0));
+		Assert.False(hingedCollider.isTrigger);
 		Game.Click(hinged);
 		Engine.Run(8);
 		Assert.True(hinge.localRotation == Quaternion.identity);

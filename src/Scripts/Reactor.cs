@@ -116,11 +116,11 @@ public class Reactor : MonoBehaviour {
 		{
 			if(rotatorHinge.transform.localRotation == openRotation || rotatorHinge.transform.localRotation == closedRotation)
 			{
-				collider.isTrigger = true;
+				collider.isTrigger = false;
 			}
 			else
 			{
-				collider.isTrigger = false;
+				collider.isTrigger = true;
 			}
 		}
 	}

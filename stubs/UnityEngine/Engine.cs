@@ -91,7 +91,8 @@ namespace UnityEngine {
 		}
 
 		// Bodies move by their velocity; a trigger that overlaps a CharacterController gets
-		// OnTriggerEnter in the first frame of the overlap and OnTriggerStay in each later one.
+		// OnTriggerEnter in the first frame of the overlap and OnTriggerStay in each later one,
+		// sent to disabled behaviours too, as Unity sends them.
 		static void Physics() {
 			foreach (GameObject o in objects.Where(o => o.activeInHierarchy)) {
 				Rigidbody body = o.GetComponent<Rigidbody>();
@@ -105,7 +106,7 @@ namespace UnityEngine {
 					string message = overlaps.Contains(trigger) ? "OnTriggerStay" : "OnTriggerEnter";
 					now.Add(trigger);
 					foreach (MonoBehaviour behaviour in trigger.gameObject.GetComponents<MonoBehaviour>()) {
-						if (behaviour.enabled) Send(behaviour, message, controller);
+						Send(behaviour, message, controller);
 					}
 				}
 			}

@@ -22,7 +22,7 @@ public class FurnaceScare : Scare
 
 	void OnTriggerStay(Collider other)
 	{
-		if(timer > 0) // The furnace is still cooling down
+		if(!enabled || timer > 0) // The furnace is not armed or is still cooling down
 		{
 			return;
 		}

@@ -47,6 +47,10 @@ public class RockingScare : Scare
 
 	public override void OnTriggerEnter (Collider other)
 	{
+		if (!enabled)
+		{
+			return;
+		}
 		rockChair = true;
 		rockSound.loop = true;
 		rockSound.Play();

@@ -9,7 +9,7 @@ public class SoundScare : Scare
 	
 	public override void OnTriggerEnter(Collider other)
 	{
-		if(!triggered)
+		if(enabled && !triggered)
 		{
 			triggered = true;
 			queuedSound.Play();

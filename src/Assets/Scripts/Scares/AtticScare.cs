@@ -9,7 +9,7 @@ public class AtticScare : Scare {
 
 	public override void OnTriggerEnter(Collider other)
 	{
-		if(!atticOpened)
+		if(enabled && !atticOpened)
 		{
 			atticOpened = true;
 			closedAttic.SetActive(false);

@@ -27,7 +27,7 @@ public class BatScare : Scare {
 
 	public override void OnTriggerEnter(Collider other)
 	{
-		if(!scareExpired && primer.activeSelf) //make sure to check primer here
+		if(enabled && !scareExpired && primer.activeSelf) //make sure to check primer here
 		{
 			startScare = true;
 			foreach (Transform child in bats.transform)
