@@ -179,7 +179,8 @@ public class JobTests {
 		Transform monster = GameObject.Find("SmokeMonster").transform;
 		Engine.Run(239);
 		Assert.Equal(0, Game.Count("sound MonsterScream"));
-		Engine.Run(1.1f);
+		// Time adds up in floats across tests, so the frame that passes 240 s is found, not counted.
+		for (int frame = 0; frame < 100 && Game.Count("sound MonsterScream") == 0; frame++) Engine.Run(0);
 		Assert.Equal(1, Game.Count("sound MonsterScream"));
 		Assert.True(Vector3.Distance(monster.position, new Vector3(0, 1, 12)) < 0.1f);
 		Engine.Run(20);
