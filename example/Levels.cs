@@ -162,7 +162,7 @@ public static class Levels {
 
 	static Reactor Item(string name, Vector3 localPosition, string material, Vector3 size, GameObject parent = null) {
 		GameObject item = Prop(name, localPosition, material, parent);
-		item.tag = "Item";
+		item.tag = Tags.item;
 		item.AddComponent<Collider>().size = size;
 		item.AddComponent<ItemHighlighter>().highlight = new Material { name = "Highlight" };
 		return item.AddComponent<Reactor>();

@@ -21,7 +21,7 @@ public class RuleTests {
 	public void ClickingAnItemWithoutAReactorChangesNothing() {
 		Game.Load(1);
 		GameObject vase = new GameObject("Vase");
-		vase.tag = "Item";
+		vase.tag = Tags.item;
 		vase.transform.position = new Vector3(0, 1.8f, 3);
 		vase.AddComponent<Renderer>().material = new Material { name = "Clay" };
 		vase.AddComponent<Collider>();

@@ -35,7 +35,7 @@ public class HighlightInteractiveObjects : MonoBehaviour {
     	Debug.DrawRay(ray.origin, ray.direction, Color.red);
 
 		//If item is being looked at
-		if(hit.collider != null && hit.collider.tag == "Item"){
+		if(hit.collider != null && hit.collider.tag == Tags.item){
 			colliderHighlighted = hit.collider;
 
 			ItemHighlighter newObject = hit.collider.GetComponent<ItemHighlighter>();

@@ -9,7 +9,7 @@ public class ItemManipulator : MonoBehaviour {
 	
 	public void TryPickup(Collider other)
 	{
-		if(other.tag == "Item" && Input.GetMouseButtonDown(0)){
+		if(other.tag == Tags.item && Input.GetMouseButtonDown(0)){
 			Reactor reactor = other.GetComponent<Reactor>();
 
 			if(reactor != null){
