@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job, through the levels as the start builds them.
-public class JobTests {
+// One test for each thing the game does, through the levels as the start builds them.
+public class PlayTests {
 
 	[Fact]
 	public void MainMenuOpensTheHouseOrTheCreditsOrQuitsWithTheCursorFree() {
